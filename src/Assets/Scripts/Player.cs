@@ -165,5 +165,6 @@ public class Player : MonoBehaviour {
 			audio.Play();
 		}
 		transform.position = newPos;
+		rigidbody2D.velocity = Vector2.zero;
 	}
 }
