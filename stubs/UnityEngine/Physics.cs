@@ -88,10 +88,16 @@ namespace UnityEngine
 						{
 							Rect ra = a.Box(), rb = b.Box();
 							if (Overlaps(ra, rb) || !Overlaps(a.Box(axis == 0 ? d : 0, axis == 1 ? d : 0), rb)) continue;
-							if (axis == 0) d = d > 0 ? rb.x - ra.x - ra.width : rb.x + rb.width - ra.x;
-							else d = d > 0 ? rb.y - ra.y - ra.height : rb.y + rb.height - ra.y;
-							if (axis == 0) body.velocity.x = 0;
-							else body.velocity.y = 0;
+							if (axis == 0)
+							{
+								d = d > 0 ? rb.x - ra.x - ra.width : rb.x + rb.width - ra.x;
+								body.velocity.x = 0;
+							}
+							else
+							{
+								d = d > 0 ? rb.y - ra.y - ra.height : rb.y + rb.height - ra.y;
+								body.velocity.y = 0;
+							}
 							touched.Add((a, b));
 						}
 					g.transform.position += axis == 0 ? new Vector3(d, 0, 0) : new Vector3(0, d, 0);
