@@ -127,7 +127,7 @@ namespace UnityEngine
 	{
 		internal static Dictionary<string, float> prefs = new Dictionary<string, float>();
 
-		public static float GetFloat(string key) { return prefs.TryGetValue(key, out float v) ? v : 0; }
+		public static float GetFloat(string key, float defaultValue = 0) { return prefs.TryGetValue(key, out float v) ? v : defaultValue; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 	}

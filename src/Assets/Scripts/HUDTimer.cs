@@ -23,7 +23,7 @@ public class HUDTimer : MonoBehaviour {
 		mTimer = GameObject.FindGameObjectWithTag ("Timer").GetComponent<Timer> ();
 
 
-		mRecord = PlayerPrefs.GetFloat (Application.loadedLevel.ToString ());
+		mRecord = PlayerPrefs.GetFloat (Application.loadedLevel.ToString (), float.NaN);
 	}
 	
 	// Update is called once per frame
