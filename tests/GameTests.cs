@@ -5,12 +5,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test plays the game from the start, through the example's levels and its reading of a typed line.
-public class JobTests
+public class GameTests
 {
 	const string allColours = "RedActivation BlueActivation GreenActivation YellowActivation";
 	static readonly Vector3 start = new Vector3(0, .5f, 0);
 
-	public JobTests() { Program.Begin(); }
+	public GameTests() { Program.Begin(); }
 
 	static void Play(string line, int frames = 1) { for (int i = 0; i < frames; i++) Program.Step(line); }
 	static void NewGame() { Play(""); Play("MenuAccept"); Play(""); }
