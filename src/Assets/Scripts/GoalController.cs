@@ -72,8 +72,8 @@ public class GoalController : MonoBehaviour {
 			GUI.Label(clearRect,clearText);
 			
 			//fade music
-			GameObject m = GameObject.FindGameObjectWithTag("MusicManager");
-			m.GetComponent<Fade>().FadeOut();
+			GameObject music = GameObject.FindGameObjectWithTag("MusicManager");
+			music.GetComponent<Fade>().FadeOut();
 			
 			
 			StartCoroutine(loadNextLevelDelayed());

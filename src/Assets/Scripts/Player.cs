@@ -51,9 +51,7 @@ public class Player : MonoBehaviour {
 
 			//check if crushed
 
-			bool d = Physics2D.OverlapCircle(m_crushCheck.position,m_groundRadius,m_groundLayerMask);
-
-			if(d)
+			if(Physics2D.OverlapCircle(m_crushCheck.position,m_groundRadius,m_groundLayerMask))
 			{
 				GameObject.FindGameObjectWithTag("Start").GetComponent<PlayerStart>().reset(true);
 			}
@@ -160,8 +158,8 @@ public class Player : MonoBehaviour {
 		this.stop();
 		if(showParticles)
 		{
-			GameObject d = (GameObject)Instantiate(m_deathParticles);
-			d.transform.position = transform.position;
+			GameObject particles = (GameObject)Instantiate(m_deathParticles);
+			particles.transform.position = transform.position;
 			audio.Play();
 		}
 		transform.position = newPos;
