@@ -28,15 +28,15 @@ public class BackgroundShaders : MonoBehaviour {
 			_buttons[i] = -1;
 			if(i==0)
 			{
-				_colors[i] = new Color(1,0,0,1);
+				_colors[i] = Color.red;
 			} 
 			else if(i==1) 
 			{
-				_colors[i] = new Color(0,0,1,1);
+				_colors[i] = Color.blue;
 			}
 			else if(i==2)
 			{
-				_colors[i] = new Color(0,1,0,1);
+				_colors[i] = Color.green;
 			}
 			else if(i==3)
 			{
@@ -133,7 +133,7 @@ public class BackgroundShaders : MonoBehaviour {
 
 	private int[] FindColorIds()
 	{
-		int[] _ids = new int[4];
+		int[] _ids = new int[_buttons.Length];
 		int _aux = 0;
 		for(int i = 0;i<_buttons.Length;++i)
 		{
@@ -151,19 +151,19 @@ public class BackgroundShaders : MonoBehaviour {
 
 	private Color Decode(int button_id)
 	{
-		Color _c= new Color(1,1,1,1);
+		Color _c= Color.white;
 
 		if(button_id == 0)
 		{
-			_c = new Color(1,0,0,1);
+			_c = Color.red;
 		} 
 		else if(button_id == 1)
 		{
-			_c = new Color(0,0,1,1);
+			_c = Color.blue;
 		}
 		else if(button_id == 2)
 		{
-			_c = new Color(0,1,0,1);
+			_c = Color.green;
 		}
 		else if(button_id == 3)
 		{

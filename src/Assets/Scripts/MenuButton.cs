@@ -29,7 +29,7 @@ public class MenuButton : MonoBehaviour {
 	public void OnGainedFocus(){
 
 		//change colors
-		int random = Random.Range(0,4);
+		int random = Random.Range(0,colors.Length);
 		textMesh.color = colors[random];
 
 	}

@@ -36,7 +36,7 @@ public class PlayerStart : MonoBehaviour {
 			GUI.skin = guiSkin;
 			
 			//black out
-			GUI.color = new Color(0,0,0);
+			GUI.color = Color.black;
 			
 			float sw = Screen.width ;
 			float sh = Screen.height;
@@ -49,7 +49,7 @@ public class PlayerStart : MonoBehaviour {
 			
 			
 			//draw clear box
-			GUI.color = new Color(1,1,1);
+			GUI.color = Color.white;
 			Vector2 clearSize = GUI.skin.label.CalcSize(new GUIContent(clearText));
 			
 			float x = sw - sw*.5f - clearSize.x/2f;
